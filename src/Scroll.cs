@@ -10,9 +10,7 @@ public class Scroll : MonoBehaviour {
 	
 	void Update () {
 			
-			// The offset is set, not added, so it stays near zero and depends on frame time
-			// instead of moving.
-			Vector2 offset = new Vector2(Time.deltaTime * velocidad, 0);
+			Vector2 offset = new Vector2(Time.time * velocidad, 0);
 			gameObject.GetComponent<Renderer>().material.mainTextureOffset = offset;
 			
 			
