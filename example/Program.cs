@@ -30,6 +30,10 @@ public static class Escenas {
 		if (boton.interactable) boton.onClick.Invoke();
 	}
 
+	public static Color Pintado(string parte) {
+		return GameObject.Find(parte).GetComponent<Renderer>().material.color;
+	}
+
 	public static GeneralColor Personaje() {
 		foreach (var parte in new[] { "ojo", "cinta", "Corona", "Pelo", "Gorra" }) Objeto<Renderer>(parte);
 		foreach (var parte in new[] { "cuerpo", "auriculares", "walkman" }) Objeto<SpriteRenderer>(parte);
@@ -131,10 +135,6 @@ public static class Escenas {
 }
 
 public static class Program {
-
-	static Color Pintado(string parte) {
-		return GameObject.Find(parte).GetComponent<Renderer>().material.color;
-	}
 
 	public static void Main() {
 		Engine.scenes = Orden;

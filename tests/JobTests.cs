@@ -17,10 +17,6 @@ public class JobTests {
 		Engine.scenes = Orden;
 	}
 
-	static Color Pintado(string parte) {
-		return GameObject.Find(parte).GetComponent<Renderer>().material.color;
-	}
-
 	[Fact]
 	public void ColoursAreSeededOncePaintedAndTheMenuSaved() {
 		var general = Personaje();
