@@ -111,7 +111,7 @@ public static class Escenas {
 
 	public static bala Bala(string name) {
 		var bullet = Objeto<bala>(name);
-		bullet.velocidadBala = 100;
+		bullet.velocidadBala = 10;
 		bullet.gameObject.AddComponent<Rigidbody2D>();
 		var boom = new GameObject("Boom");
 		boom.transform.parent = bullet.transform;

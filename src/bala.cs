@@ -21,8 +21,7 @@ public class bala : MonoBehaviour {
 	
 	void Update () {
 	
-		// Velocity is scaled by deltaTime, so speed varies with frame rate.
-		GetComponent<Rigidbody2D>().velocity = new Vector2(-0.5f,0) * Time.deltaTime * velocidadBala ;
+		GetComponent<Rigidbody2D>().velocity = new Vector2(-0.5f,0) * velocidadBala ;
 
 	}
 	void OnTriggerEnter2D(Collider2D other){

@@ -117,6 +117,8 @@ public class JobTests {
 		var bullet = Bala("bala");
 		Frames(1);
 		Assert.Equal(-5, bullet.GetComponent<Rigidbody2D>().velocity.x, 0.001f);
+		Engine.Frame(0.02f);
+		Assert.Equal(-5, bullet.GetComponent<Rigidbody2D>().velocity.x, 0.001f);
 		bullet.gameObject.SendMessage("OnTriggerEnter2D", Objeto<Collider2D>("Suelo"));
 		Assert.Equal(3, estado.vidas);
 		Assert.Null(GameObject.Find("Boom"));
