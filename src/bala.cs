@@ -14,7 +14,7 @@ public class bala : MonoBehaviour {
 		// Needs a child named "Boom"; it is detached before this object is destroyed so the
 		// explosion outlives it.
 		explosion = transform.FindChild("Boom").gameObject;
-		puntos = GameObject.Find("EstadoJuego").gameObject.GetComponent<puntuacion>();
+		puntos = GameObject.Find("EstadoJuego").GetComponent<puntuacion>();
 
 		}
 	

@@ -65,12 +65,12 @@ namespace Soomla.Store.Example
             {
                 if (greenCubeIAPOwned == false)
                 {
-                    cube.transform.GetComponent<Renderer>().material.color = Color.white;
+                    cube.GetComponent<Renderer>().material.color = Color.white;
                 }
 
                 if (greenCubeIAPOwned == true)
                 {
-                    cube.transform.GetComponent<Renderer>().material.color = Color.blue;
+                    cube.GetComponent<Renderer>().material.color = Color.blue;
                 }
             }
         }
