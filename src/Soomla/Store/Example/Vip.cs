@@ -33,9 +33,9 @@ namespace Soomla.Store.Example
             SoomlaStore.StartIabServiceInBg();
             VIP = PlayerPrefsPlus.GetBool("VIP");
             SoomlaStore.Initialize(new SoomlaAssets());
-            StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreIntitialized;
+            StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
         }
-        public void onSoomlaStoreIntitialized()
+        public void onSoomlaStoreInitialized()
         {
         }
 
